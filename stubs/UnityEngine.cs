@@ -219,7 +219,7 @@ namespace UnityEngine {
 		public bool emit;
 	}
 
-	// The character is moved by whoever sets its velocity
+	// Velocity is set from outside; nothing here moves the character
 	public class CharacterController : Component {
 		public Vector3 velocity;
 	}
