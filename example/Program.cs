@@ -143,9 +143,10 @@ public class SnowScene {
 
 	public void Report(){
 		AudioSource audio = character.GetComponent<AudioSource>();
+		float[] heights = Heights();
 		Console.WriteLine("  t {0:F1} s: varAcum {1:F3}, alpha {2:F3}, emitting {3}, vertices {4:F3} to {5:F3}, plow particles {6}, footprints R {7} L {8}, sounds {9} (last {10})",
 			Time.time, SnowGlobalControl.varAcum, surface.renderer.material.color.a, emitter.particleEmitter.emit,
-			Heights().Min(), Heights().Max(), Count("plowParticles"), Count("footprintR"), Count("footprintL"), audio.timesPlayed, audio.clip ? audio.clip.name : "none");
+			heights.Min(), heights.Max(), Count("plowParticles"), Count("footprintR"), Count("footprintL"), audio.timesPlayed, audio.clip ? audio.clip.name : "none");
 	}
 }
 
