@@ -75,8 +75,6 @@ public class SnowDeform : MonoBehaviour
 	// Deformation with a distance limit
 	public IEnumerator Deform(){
 
-		bool ga = true;
-
 		// Variables from "Global Control"
 		int snowDir = SnowGlobalControl.snowDir;
 
@@ -90,7 +88,7 @@ public class SnowDeform : MonoBehaviour
 			float dist = Vector3.Distance(plow.position, worldVert);
 				
 			// Rise Effect
-			if (snowRise == ga){
+			if (snowRise){
 				// Rise per step = riseScale * snowDir * deltaTime * transitionSpeed * 0.0005, e.g.
 				// 10 * 1 * 0.02 * 1 * 0.0005 = 0.0001; snowDir of -1 lowers the surface and 0
 				// leaves it.
@@ -99,7 +97,7 @@ public class SnowDeform : MonoBehaviour
 				
 		    // Plow Deformation Effect
 		    if(dist < plowDistance) { 
-				if (snowPlow == ga){
+				if (snowPlow){
 					// Dent grows with acum, e.g. plowPower 5, acum 0.8, deltaTime 0.02 gives 5 *
 					// 0.8 * 0.0004 = 0.0016.
 					vertices[i].y = vertices[i].y - (plowPower * acum) * (Time.deltaTime * 0.02f);

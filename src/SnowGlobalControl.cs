@@ -25,8 +25,6 @@ public class SnowGlobalControl : MonoBehaviour {
 
 	// Updates on all FixedUpdate Frames for non-lock FPS functions/changes
 	public void FixedUpdate(){
-		bool ga = true;
-		
 		extSnowFall = snowFall;
 		extTransitionSpeed = transitionSpeed;
 		
@@ -35,10 +33,10 @@ public class SnowGlobalControl : MonoBehaviour {
 			snowFall = false;
 		}
 
-		if (snowFall == ga){
+		if (snowFall){
 			snowDir = 1;
 		}
-		else if (melt == ga){
+		else if (melt){
 			snowDir = -1;
 		}
 		else{
@@ -49,8 +47,6 @@ public class SnowGlobalControl : MonoBehaviour {
 	}
 
 	public void Acumulate(){
-		bool ga = true;
-
 		GameObject[] snowSurface = GameObject.FindGameObjectsWithTag("SnowSurfaces");
 		GameObject[] snowParticle = GameObject.FindGameObjectsWithTag("SnowParticles");
 
@@ -71,7 +67,7 @@ public class SnowGlobalControl : MonoBehaviour {
 		}
 		// Emission follows snowFall, which has already been cleared if the level is full.
 		for (var j=0; j < snowParticle.Length; j++){
-			if(snowFall == ga){
+			if(snowFall){
 				snowParticle[j].particleEmitter.emit = true;
 			}
 			else{
