@@ -4,7 +4,7 @@ using System.Collections;
 // Manipulates the mesh of "Snow Surfaces" according to the "SnowControl" script
 // Reacts accordingly to "Snow Rise" and "Snow Plow" particles instantiated by the Character
 // Local variables come from external ones like "acum"
-// Time.delatTime used to control changes of velocity independent of FPS
+// Time.deltaTime used to control changes of velocity independent of FPS
 
 public class SnowDeform : MonoBehaviour 
 {
@@ -43,7 +43,6 @@ public class SnowDeform : MonoBehaviour
 	
 		//Variables from "SnowControl" -> "SnowGlobalControl"
 		transitionSpeed = SnowGlobalControl.extTransitionSpeed;
-		int snowDir = SnowGlobalControl.snowDir;
 		acum = SnowGlobalControl.varAcum;
 		snowFall = SnowGlobalControl.extSnowFall;
 			
@@ -74,9 +73,6 @@ public class SnowDeform : MonoBehaviour
 
 	// Deformation with a distance limit
 	public IEnumerator Deform(){
-
-		// Variables from "Global Control"
-		int snowDir = SnowGlobalControl.snowDir;
 
 		// Define object's mesh, and extract its vertices to local space		
 		Mesh mesh = (GetComponent(typeof(MeshFilter)) as MeshFilter).mesh;

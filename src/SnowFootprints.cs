@@ -38,9 +38,6 @@ public class SnowFootprints : MonoBehaviour {
 		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
 		controllerVelocity = controller.velocity.magnitude;
 		
-		// timer is computed and not read anywhere.
-		float timer = controllerVelocity * (0.035f * footDelay);
-		
 		acum = SnowGlobalControl.varAcum;
 		// Prints need speed above both minSpeed and 1, and a snow level above 0.475.
 		if(controllerVelocity > minSpeed && controllerVelocity > 1 && acum > 0.475f){

@@ -51,17 +51,16 @@ public class SnowGlobalControl : MonoBehaviour {
 		GameObject[] snowParticle = GameObject.FindGameObjectsWithTag("SnowParticles");
 
 		for(var i=0; i < snowSurface.Length; i++){
-			float timer = snowSurface[i].renderer.material.color.a;
+			float alpha = snowSurface[i].renderer.material.color.a;
 			// Lerping from a to a + snowDir by t moves alpha by snowDir * t, e.g. transitionSpeed
 			// 1, deltaTime 0.02 gives 0.00001 per step; varAcum ends holding the last surface's
 			// value.
-			varAcum = Mathf.Lerp(timer, timer + snowDir,  Time.deltaTime * (transitionSpeed * 0.0005f));
+			varAcum = Mathf.Lerp(alpha, alpha + snowDir,  Time.deltaTime * (transitionSpeed * 0.0005f));
 			
 			// Limits how much the surface can accumulate
 			if(varAcum < 1 && varAcum > 0.1f){
-				float alpha = varAcum;
 				Color tmp = snowSurface[i].renderer.material.color;
-				float opacity = tmp.a = alpha;
+				tmp.a = varAcum;
 				snowSurface[i].renderer.material.color = tmp;
 			}
 		}
