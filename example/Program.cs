@@ -1,5 +1,5 @@
-// The start: does the engine's part. Builds a small scene for each job, steps it with the
-// stand-in's loop and prints what happened.
+// Does the engine's part: builds a small scene for the snow, the localization and the fade, steps
+// it with the stand-in's loop and prints what happened.
 using System;
 using System.Linq;
 using System.Reflection;
